@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class DisplayWidgetsControl : MonoBehaviour {
+
+	public GameObject[] widgets;
+
+	public tk2dUIItem[] buttons;
+	int currnetWord=0;
+
+	float time=0.5f;
+
+	void OnEnable()
+	{
+		buttons[0].OnClick += OnDestroyDisplay;
+	}
+
+	void OnDisable()
+	{
+		buttons[0].OnClick -= OnDestroyDisplay;
+	}
+	// Use this for initialization
+	void Start () {
+		// Only the first widget starts visible; the rest are hidden by zero scale.
+		for(int i=1;i< widgets.Length;i++)
+		{
+			widgets[i].transform.localScale=Vector3.zero;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+	/// <summary>
+	/// Each click hides the current widget and shows the next; a click on the last destroys this
+	/// object.
+	/// </summary>
+	private void OnDestroyDisplay()
+	{
+		if(currnetWord==widgets.Length-1)
+		{
+			widgets[currnetWord].transform.localScale=Vector3.one;
+			Destroy(gameObject);
+		}
+		else
+		{
+			widgets[currnetWord].transform.localScale=Vector3.zero;
+			currnetWord++;
+			widgets[currnetWord].transform.localScale=Vector3.one;
+		}
+	}
+	
+}
