@@ -18,6 +18,7 @@ public class FlashControlScale : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		localScale = this.gameObject.transform.localScale;
+		StartCoroutine(loop());
 	}
 	
 	// Update is called once per frame
@@ -25,22 +26,23 @@ public class FlashControlScale : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Nothing in this class starts these coroutines, and flash() called as a plain method only
-	/// builds an iterator without running it.
+	/// Started by Start: every deltaTime the object shrinks to scale times its size, then grows back.
 	/// </summary>
 	IEnumerator loop(){
 		while(true){
 			yield return new WaitForSeconds(deltaTime*1);
 			Debug.Log("Loop");
-			flash();
+			yield return StartCoroutine(flash());
 		}
 	}
 	
 	IEnumerator flash(){
+		this.gameObject.transform.localScale = localScale * scale;
 		Debug.Log ("scale");
 		
 		yield return new WaitForSeconds(deltaTime);
 		
+		this.gameObject.transform.localScale = localScale;
 		Debug.Log("Local");
 		
 		yield return new WaitForSeconds(deltaTime);

@@ -198,11 +198,12 @@ public class GameWinMenu : MonoBehaviour
 		
 		GameData.currentLevel ++;
 		
-		// Past the last level the choose-level scene is requested, yet the level load below is
-		// still started.
+		// Past the last level only the choose-level scene is loaded.
 		if(GameData.currentLevel > GameData.totalLevel){
 			
 			GameData.LoadChooseLevel();
+			
+			return;
 		}
 		
 		GameData.InstantiateLoading();
