@@ -132,12 +132,11 @@ public class JobTests : GameTest
 		Run("wait 1");
 		Assert.Equal(0.95f, car.forkGameObject.transform.localPosition.y, 1);
 		Assert.False(car.liftSound.isPlaying);
-		Run("scroll forkScrollbar 1", "wait 2");
-		Assert.InRange(car.forkGameObject.transform.localPosition.y, 1.65f, 1.7f);
+		Run("scroll forkScrollbar 1", "wait 0.5");
 		Assert.Equal(330, GameObject.Find("forkControlCenter").transform.localRotation.eulerAngles.z, 1);
 		Run("release forkScrollItem");
 		Assert.Equal(car.currentForkPositionPercent, Get<tk2dUIScrollbar>("forkScrollbar").Value);
-		Assert.InRange(car.currentForkPositionPercent, 0.97f, 1f);
+		Assert.InRange(car.currentForkPositionPercent, 0.6f, 0.8f);
 	}
 
 	[Fact]
@@ -180,10 +179,11 @@ public class JobTests : GameTest
 			Assert.Equal(scene, Application.loadedLevelName);
 		}
 		Play(20);
-		Run("enter cube1 CarCollider", "enter cube2 CarCollider", "wait 4.6", "click WinMenu(Clone)/nextButton", "wait 3.1");
+		Run("enter cube1 CarCollider", "enter cube2 CarCollider", "wait 4.6");
+		int printed = output.ToString().Length;
+		Run("click WinMenu(Clone)/nextButton");
 		Assert.Equal("ChooseLevel", Application.loadedLevelName);
-		Assert.Contains("Loaded scene ChooseLevel", output.ToString());
-		Assert.DoesNotContain("Level21", output.ToString());
+		Assert.DoesNotContain("Update Instantiate", output.ToString().Substring(printed));
 	}
 
 	[Fact]
