@@ -108,6 +108,7 @@ public static partial class Scenes
 		box.t_txt = Sprite("t_txt", box.gameObject);
 		box.animator = box.gameObject.AddComponent<tk2dSpriteAnimator>();
 		Sprite("title").gameObject.AddComponent<SetEnglishVersion>();
+		Add<GameData>("GameData");
 	}
 
 	static void Setting()

@@ -31,12 +31,12 @@ namespace AdServer
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
-			Task.Run(() => {
+			new Thread(() => {
 				while (true) {
 					TcpClient client = listener.AcceptTcpClient();
 					Task.Run(() => Answer(client));
 				}
-			});
+			}) { IsBackground = true }.Start();
 			return listener;
 		}
 

@@ -9,9 +9,9 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 
-	public enum SystemLanguage { English, Chinese, Unknown }
+	public enum SystemLanguage { English, Chinese }
 
 	public static class Application
 	{
@@ -128,7 +128,7 @@ namespace UnityEngine
 		public void LoadImageIntoTexture(Texture2D texture) { texture.LoadImage(bytes); }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Escape }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
