@@ -67,7 +67,7 @@ public static partial class Scenes
 	/// <summary>The menus' main camera: orthographic, with the music and CameraConfig.</summary>
 	static void MenuCamera()
 	{
-		Camera camera = Add<Camera>("Main Camera");
+		Camera camera = Add<Camera>("MainCamera");
 		camera.gameObject.tag = "MainCamera";
 		camera.orthographicSize = 2.4f;
 		camera.transform.position = new Vector3(0, 0, -10);

@@ -73,7 +73,7 @@ public class RuleTests : GameTest
 		Run("hit Wall Car", "wait 0.1");
 		GameData.gameTime = -1;
 		Run("wait 0.6");
-		Assert.Single(Engine.SceneObjects().Where(g => g.name == "housead"));
+		Assert.Single(Engine.SceneObjects(), g => g.name == "housead");
 		Assert.Equal(1, Scale("GameOverMenu").x, 2);
 		Play(2);
 		GameData.gameTime = 0.01f;
