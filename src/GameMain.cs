@@ -229,8 +229,8 @@ public class GameMain : MonoBehaviour
 		carTarget.wfl.motorTorque = rate * carTarget.maxMoto;
 
 		// The flag keeps the engine sound from restarting on every press; it clears only once the
-		// sound has faded out in Update.
-		if (!isMotoSoundPlaying) {
+		// sound has faded out in Update. With sound off in the settings it does not start.
+		if (!isMotoSoundPlaying && GameData.isOnSound) {
 
 			carTarget.motoSound.Play ();
 

@@ -103,6 +103,7 @@ public class LevelButtonControl : MonoBehaviour {
 			one.renderer.enabled = true;
             if (level > 9)
 				ten.renderer.enabled =true;
+			button.OnClick -= LoadLevel;
 			button.OnClick += LoadLevel;
 			button.enabled = true;
 		}

@@ -31,7 +31,6 @@ public class LoadingWidgetControl : MonoBehaviour {
         yield return new WaitForSeconds(3);
 
         loadingProcess = Application.LoadLevelAsync("Level" + GameData.currentLevel.ToString());
-        Application.LoadLevelAsync("Level" + GameData.currentLevel.ToString());
     }
 
 	// Update is called once per frame

@@ -73,7 +73,7 @@ public class PanCtrl : MonoBehaviour
             for (int i = 0; i < Input.touchCount; i++)
             {
                 touch = Input.GetTouch(i);
-                if (touch.phase == TouchPhase.Ended && touch.fingerId == fId)
+                if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == fId)
                 {
                     isTouch = false;
                     sprite.color = new Color(1, 1, 1, 0.6f);
@@ -98,8 +98,8 @@ public class PanCtrl : MonoBehaviour
 
             cPoint = cPoint - panCenter;
             int f = 0;
-            float xx = Mathf.Atan(cPoint.y / cPoint.x);
-            float ss = Mathf.Atan(sPoint.y / sPoint.x);
+            float xx = cPoint.y * sPoint.x;
+            float ss = cPoint.x * sPoint.y;
             if (xx > ss)
             {
                 f = 1;

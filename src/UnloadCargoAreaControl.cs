@@ -34,7 +34,7 @@ public class UnloadCargoAreaControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         offsetVector.x += speed;
-        offsetVector2.x += speed * UnityEngine.Random.Range(-1, 1);
+        offsetVector2.x += speed * UnityEngine.Random.Range(-1f, 1f);
         if (offsetVector.x >= 1)
             offsetVector.x = 0;
 

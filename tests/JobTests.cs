@@ -89,12 +89,14 @@ public class JobTests : GameTest
 		int requests = AdmobAd.Instance().interstitialRequests;
 		GameData.currentLevel = 4;
 		Run("load Loading", "wait 0.5");
+		LoadingWidgetControl widget = Get<LoadingWidgetControl>("LoadingWidget");
 		Assert.Equal(104, Get<tk2dTiledSprite>("loading").dimensions.x);
 		Assert.Equal(requests + 1, AdmobAd.Instance().interstitialRequests);
 		Run("wait 2.4");
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Run("wait 0.2");
 		Assert.Equal("Level4", Application.loadedLevelName);
+		Assert.True(widget.loadingProcess.isDone);
 	}
 
 	[Fact]
@@ -117,6 +119,10 @@ public class JobTests : GameTest
 		Assert.Equal(car.carBreakToque, car.wbr.brakeTorque);
 		Assert.False(car.leftLight.enabled);
 		Assert.Equal("Time:158s", Get<tk2dTextMesh>("Timetext").shownText);
+		Run("load Setting", "wait 0.034", "click sound");
+		Play(2);
+		Run("press gasButton", "wait 0.5");
+		Assert.False(Car.GetInstance().motoSound.isPlaying);
 	}
 
 	[Fact]

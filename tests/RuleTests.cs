@@ -100,5 +100,11 @@ public class RuleTests : GameTest
 		Assert.Equal(angle / 360 * 30, Car.GetInstance().wfl.steerAngle, 3);
 		Run("wait 3");
 		Assert.InRange(Get<PanCtrl>("pan").angle, -2, 2);
+		Input.touches = new[] { new Touch { position = new Vector2(140, 90), phase = TouchPhase.Began } };
+		Engine.Frame();
+		Input.touches = new[] { new Touch { position = new Vector2(100, 130), phase = TouchPhase.Canceled } };
+		Engine.Frame();
+		Run("wait 3");
+		Assert.InRange(Get<PanCtrl>("pan").angle, -2, 2);
 	}
 }
