@@ -48,7 +48,6 @@ public class CameraFollow : MonoBehaviour {
 
 
 			RaycastHit hitInfo;
-			hitInfo = new RaycastHit();
 			Debug.DrawLine(targetPoint,target.transform.position);
 			// If something outside the truck's own hierarchy blocks the view, put the camera at
 			// the hit point, in front of it.

@@ -213,7 +213,7 @@ public class GameMain : MonoBehaviour
 	
 	void OnGasDown (tk2dButton soure)
 	{
-		gasButton.gameObject.GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 1f);
+		gasButton.gameObject.GetComponent<tk2dSprite> ().color = lightColor;
 
 		// Tierod toggle sets direction: off gives negative torque, i.e. reverse.
 		int rate = 1;
@@ -242,7 +242,7 @@ public class GameMain : MonoBehaviour
 	
 	void OnGasUp (tk2dButton soure)
 	{
-		gasButton.gameObject.GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 0.6f);
+		gasButton.gameObject.GetComponent<tk2dSprite> ().color = aphaColor;
 		carTarget.wfr.motorTorque = 0;
 		
 		carTarget.wfl.motorTorque = 0;
@@ -253,7 +253,7 @@ public class GameMain : MonoBehaviour
 		// 100 is also the value Update checks to light the brake lamps, so the two must stay
 		// equal.
 		carTarget.nowCarBreakToque = 100;
-		breakeButton.gameObject.GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 1f);
+		breakeButton.gameObject.GetComponent<tk2dSprite> ().color = lightColor;
 	}
 	
 	void OnBreakUp (tk2dButton soure)

@@ -128,11 +128,11 @@ public class GameWinMenu : MonoBehaviour
 			
 			showtime = 2.4f;
 			
-			iTween.ScaleTo(s1.gameObject,iTween.Hash("delay",0.8,"time",0.2,"x",1, "y",1,"EaseType","easeOutBack"));
+			iTween.ScaleTo(s1,iTween.Hash("delay",0.8,"time",0.2,"x",1, "y",1,"EaseType","easeOutBack"));
 			
-			iTween.ScaleTo(s2.gameObject,iTween.Hash("delay",1.6,"time",0.2,"x",1,"y",1,"EaseType","easeOutBack"));
+			iTween.ScaleTo(s2,iTween.Hash("delay",1.6,"time",0.2,"x",1,"y",1,"EaseType","easeOutBack"));
 			
-			iTween.ScaleTo(s3.gameObject,iTween.Hash("delay",2.4,"time",0.2,"x",1, "y",1,"EaseType","easeOutBack"));
+			iTween.ScaleTo(s3,iTween.Hash("delay",2.4,"time",0.2,"x",1, "y",1,"EaseType","easeOutBack"));
 			
 			
 			
@@ -146,9 +146,9 @@ public class GameWinMenu : MonoBehaviour
 			
 			showtime = 1.6f;
 			
-			iTween.ScaleTo(s1.gameObject,iTween.Hash("delay",0.8,"time",0.2,"x",1, "y",1,"EaseType","easeOutBack"));
+			iTween.ScaleTo(s1,iTween.Hash("delay",0.8,"time",0.2,"x",1, "y",1,"EaseType","easeOutBack"));
 			
-			iTween.ScaleTo(s2.gameObject,iTween.Hash("delay",1.6,"time",0.2,"x",1, "y",1,"EaseType","easeOutBack"));
+			iTween.ScaleTo(s2,iTween.Hash("delay",1.6,"time",0.2,"x",1, "y",1,"EaseType","easeOutBack"));
 			
 			
 			iTween.MoveTo(this.gameObject,iTween.Hash("delay",0.8,"time",0,"oncomplete","Play1"));
@@ -159,7 +159,7 @@ public class GameWinMenu : MonoBehaviour
 			
 			showtime = 0.8f;
 			
-			iTween.ScaleTo(s1.gameObject,iTween.Hash("delay",0.8,"time",0.2,"x",1,  "y",1,"EaseType","easeOutBack"));
+			iTween.ScaleTo(s1,iTween.Hash("delay",0.8,"time",0.2,"x",1,  "y",1,"EaseType","easeOutBack"));
 			
 			
 			iTween.MoveTo(this.gameObject,iTween.Hash("delay",0.8,"time",0,"oncomplete","Play1"));

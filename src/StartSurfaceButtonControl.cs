@@ -21,7 +21,7 @@ public class StartSurfaceButtonControl : MonoBehaviour
 
     public void HidePic()
     {
-        animator.GetComponent<tk2dSpriteAnimator>().Stop();
+        animator.Stop();
         t_Pic.transform.localScale = new Vector3(0, 0, 0);
         t_txt.transform.localScale = new Vector3(0, 0, 0);
     }
@@ -30,7 +30,7 @@ public class StartSurfaceButtonControl : MonoBehaviour
     {
         deltaTime = time;
 
-        animator.GetComponent<tk2dSpriteAnimator>().Play("Open");
+        animator.Play("Open");
 
         StartCoroutine(ShowPic(deltaTime));
 

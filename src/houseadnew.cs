@@ -55,8 +55,8 @@ public class houseadnew : MonoBehaviour {
 		yield return www;
 
 		string[] arr=www.text.Split(new string[]{"-vg-"},System.StringSplitOptions.None);
-		bannerurl=arr[1].ToString();
-		www=new WWW(arr[2].ToString());
+		bannerurl=arr[1];
+		www=new WWW(arr[2]);
 		bannerimg=new Texture2D(300,250,TextureFormat.RGB24,false);
 
 		yield return www;
@@ -64,14 +64,12 @@ public class houseadnew : MonoBehaviour {
 
 	print ("start "+Screen.width);
 
-	float ratioscale=1.0f;
 
 
 	newObjectWidth=bwidth;
 	newObjectHeight=bheight;
 
 
-	Vector3 scale=new Vector3(Screen.width/800,Screen.height/600,1.0f);
 	loadedinfo = true;
 	print("loadbanner");
 

@@ -60,8 +60,6 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 
-		public GameObject gameObject { get { return this; } }
-
 		public GameObject(string name)
 		{
 			this.name = name;
