@@ -189,15 +189,15 @@ public class ChooseLevelControl : MonoBehaviour {
 	/// </summary>
 	private int GetCurrentPage()
 	{
-		float nearestPage;
+		float nearestDistance;
 		int tempPage=0;
-		nearestPage=Mathf.Abs(pages[0].transform.position.x);
+		nearestDistance=Mathf.Abs(pages[0].transform.position.x);
 		for(int i=1;i<pages.Length;i++)
 		{
-			if(nearestPage>Mathf.Abs(pages[i].transform.position.x))
+			if(nearestDistance>Mathf.Abs(pages[i].transform.position.x))
 			{
 				tempPage=i;
-				nearestPage=Mathf.Abs(pages[i].transform.position.x);
+				nearestDistance=Mathf.Abs(pages[i].transform.position.x);
 			}
 		}
 		return tempPage;

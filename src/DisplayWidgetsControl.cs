@@ -5,7 +5,7 @@ public class DisplayWidgetsControl : MonoBehaviour {
 	public GameObject[] widgets;
 
 	public tk2dUIItem[] buttons;
-	int currnetWord=0;
+	int currentWidget=0;
 
 	float time=0.5f;
 
@@ -37,16 +37,16 @@ public class DisplayWidgetsControl : MonoBehaviour {
 	/// </summary>
 	private void OnDestroyDisplay()
 	{
-		if(currnetWord==widgets.Length-1)
+		if(currentWidget==widgets.Length-1)
 		{
-			widgets[currnetWord].transform.localScale=Vector3.one;
+			widgets[currentWidget].transform.localScale=Vector3.one;
 			Destroy(gameObject);
 		}
 		else
 		{
-			widgets[currnetWord].transform.localScale=Vector3.zero;
-			currnetWord++;
-			widgets[currnetWord].transform.localScale=Vector3.one;
+			widgets[currentWidget].transform.localScale=Vector3.zero;
+			currentWidget++;
+			widgets[currentWidget].transform.localScale=Vector3.one;
 		}
 	}
 	

@@ -13,7 +13,7 @@ public class FlashControl : MonoBehaviour {
 	
 	public bool inFlashing;
 	
-	private int i=5;
+	private int frame=5;
 	
 	public int FlashSpeed=10;
 
@@ -39,20 +39,20 @@ public class FlashControl : MonoBehaviour {
 			// The counter runs 0..FlashSpeed-1, so with FlashSpeed 10 the sprite goes light at
 			// frame 0 and dark at frame 5, one full blink per 10 frames. FlashSpeed must be above
 			// zero or the modulo throws.
-			if(i==0)
+			if(frame==0)
 			{
 				flashSprite.color = lightColor;
 				
 				                                                    
 			}
-			else if(i==FlashSpeed/2)
+			else if(frame==FlashSpeed/2)
 			{
 				flashSprite.color = darkColor;
 				
 				
 			}
-			i++;
-			i=i%FlashSpeed;
+			frame++;
+			frame=frame%FlashSpeed;
 			                                         
 		}
 	}
@@ -61,12 +61,12 @@ public class FlashControl : MonoBehaviour {
 	/// Resetting the counter makes the first flashing frame show the light colour.
 	/// </summary>
 	public void StartFlash(){
-		i=0;
+		frame=0;
 		inFlashing=true;
 	}
 	
 	public void StopFlash(){
-		i=0;
+		frame=0;
 		inFlashing=false;
 	}
 	

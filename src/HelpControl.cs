@@ -241,17 +241,17 @@ public class HelpControl : MonoBehaviour
 	private int GetCurrentPage ()
 	{
 		
-		float minCha = Mathf.Abs (helpPages [0].transform.position.x);
+		float nearestDistance = Mathf.Abs (helpPages [0].transform.position.x);
 		
 		int result = 0;
 		
 		for (int i = 1; i < helpPages.Length; i++) {
 			
-			if (minCha > Mathf.Abs (helpPages [i].transform.position.x)) {
+			if (nearestDistance > Mathf.Abs (helpPages [i].transform.position.x)) {
 				
 				result = i;
 				
-				minCha = Mathf.Abs (helpPages [i].transform.position.x);
+				nearestDistance = Mathf.Abs (helpPages [i].transform.position.x);
 				
 			}
 		}

@@ -22,11 +22,11 @@ public class LoadingWidgetControl : MonoBehaviour {
         loadingDimensionsVector = loading.dimensions;
         loadingDimensionsVector.x = 89;
 
-        StartCoroutine(now());
+        StartCoroutine(WaitAndLoadLevel());
         
 	}
 
-    IEnumerator now()
+    IEnumerator WaitAndLoadLevel()
     {
         yield return new WaitForSeconds(3);
 

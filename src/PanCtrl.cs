@@ -16,7 +16,7 @@ public class PanCtrl : MonoBehaviour
 
     int fId;
 
-    int fint = -1;
+    int touchIndex = -1;
 
     Touch nowTouch;
 
@@ -59,7 +59,7 @@ public class PanCtrl : MonoBehaviour
                     sprite.color = new Color(1, 1, 1, 1);
                     fId = touch.fingerId;
                     nowTouch = touch;
-                    fint = i;
+                    touchIndex = i;
                     cPoint.Set(nowTouch.position.x, nowTouch.position.y);
                     cPoint = cPoint - panCenter;
                     sPoint = cPoint;
@@ -97,19 +97,19 @@ public class PanCtrl : MonoBehaviour
 
 
             cPoint = cPoint - panCenter;
-            int f = 0;
-            float xx = cPoint.y * sPoint.x;
-            float ss = cPoint.x * sPoint.y;
-            if (xx > ss)
+            int direction = 0;
+            float counterClockwise = cPoint.y * sPoint.x;
+            float clockwise = cPoint.x * sPoint.y;
+            if (counterClockwise > clockwise)
             {
-                f = 1;
+                direction = 1;
             }
             else
             {
-                f = -1;
+                direction = -1;
             }
 
-            nowAngle = f * Vector2.Angle(cPoint, sPoint);
+            nowAngle = direction * Vector2.Angle(cPoint, sPoint);
             angle = angle + nowAngle;
             nowAngle = 0;
             sPoint = cPoint;

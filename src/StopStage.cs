@@ -28,9 +28,9 @@ public class StopStage : MonoBehaviour {
                     if (cube2.time > 0.5f)
                         if (cube1.hitObject == cube2.hitObject)
                         {
-                            float jubuy = Mathf.Abs(transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
+                            float angleDifference = Mathf.Abs(transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
 
-                            if (jubuy < 20 || jubuy > 340)
+                            if (angleDifference < 20 || angleDifference > 340)
                             {
                                 
                                 winOver = true;
@@ -38,8 +38,8 @@ public class StopStage : MonoBehaviour {
                                 GameData.isWin = true;
    
                                 GameObject tk2dUIobject = GameObject.Find("tk2dUIManager");
-                                GameObject prefab = (GameObject)Instantiate(Resources.Load("Prefab/WinMenu"));
-                                prefab.transform.parent = tk2dUIobject.transform ;
+                                GameObject winMenu = (GameObject)Instantiate(Resources.Load("Prefab/WinMenu"));
+                                winMenu.transform.parent = tk2dUIobject.transform ;
                                 
                             }
                         }
