@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: grades, unlocking, the fork's travel, the countdown, the end of a game, steering.</summary>
+/// <summary>The rules the game rests on: grades, unlocking, the fork's travel, the countdown, the end of a game, steering.</summary>
 public class RuleTests : GameTest
 {
 	[Fact]

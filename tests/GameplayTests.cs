@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of the game, through the example's scenes and commands.</summary>
-public class JobTests : GameTest
+/// <summary>One short test for each thing the game does, through the example's scenes and commands.</summary>
+public class GameplayTests : GameTest
 {
 	[Fact]
 	public void StartScreenReadsSettingsPulsesAndOpensEachScreen()
